@@ -14,7 +14,7 @@ namespace MVVM.Tests
     public class BaseTests
     {
         /// <summary>
-        /// Model with one property that notifies its changes
+        /// Model that raises property changes on request
         /// </summary>
         private class NameModel : BaseModel
         {
@@ -29,7 +29,7 @@ namespace MVVM.Tests
         }
 
         /// <summary>
-        /// View model with one property that notifies its changes
+        /// View model that raises property changes on request
         /// </summary>
         private class NameViewModel : BaseViewModel
         {
