@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows;
 using MVVM.Behaviors.Helpers;
@@ -134,19 +135,17 @@ namespace MVVM.Behaviors.Collection
                 #region Reset
 
                 case NotifyCollectionChangedAction.Reset:
-                    // Clear raises Reset with OldItems set to null, so this branch finds nothing
-                    // to dispose, and the cleared items stay hooked.
-                    if (e.OldItems != null)
+                    // Clear raises Reset with OldItems set to null, so the items held before the
+                    // change are the ones that were cleared.
+                    foreach (CollectionItem item in e.OldItems ?? collection.LastItems)
                     {
-                        foreach (CollectionItem item in e.OldItems)
-                        {
-                            item.Behavior.Dispose();
-                        }
+                        item.Behavior.Dispose();
                     }
                     break;
 
                 #endregion
             }
+            collection.LastItems = new List<CollectionItem>(collection);
         }
     }
 }

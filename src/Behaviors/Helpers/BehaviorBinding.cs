@@ -30,21 +30,27 @@ namespace MVVM.Behaviors.Helpers
                 // picks it up.
                 this.CommandParameter = wrapper;
             }
-            if (this.BindingComplete)
+            try
             {
-                // The field is read directly, so parameter is the wrapper when SendAllData is set,
-                // unless the owner takes its place.
-                object parameter = this.ThrowOwnerAsParameter ? this.Owner : this.commandParameter;
-                // CanExecute is checked on every event, and the command is skipped when it returns
-                // false.
-                if (this.Command.CanExecute(parameter))
+                if (this.BindingComplete)
                 {
-                    this.Command.Execute(parameter);
+                    // The field is read directly, so parameter is the wrapper when SendAllData is set,
+                    // unless the owner takes its place.
+                    object parameter = this.ThrowOwnerAsParameter ? this.Owner : this.commandParameter;
+                    // CanExecute is checked on every event, and the command is skipped when it returns
+                    // false.
+                    if (this.Command.CanExecute(parameter))
+                    {
+                        this.Command.Execute(parameter);
+                    }
                 }
             }
-            // Restoring the parameter stops the wrappers from nesting on later events. An
-            // exception from the command skips this line and leaves the wrapper in the field.
-            this.CommandParameter = tempParameter;
+            finally
+            {
+                // Restoring the parameter, even when the command throws, stops the wrappers from
+                // nesting on later events.
+                this.CommandParameter = tempParameter;
+            }
         }
         /// <summary>
         /// Binding method to do the actual map of the event on the object to the method call

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using MVVM.Behaviors.Collection;
 
@@ -15,6 +16,11 @@ namespace MVVM.Behaviors.Helpers
         /// </summary>
         public DependencyObject Owner { get; private set; }
         /// <summary>
+        /// Items as they stood after the last change, so that a Reset, which names no old items,
+        /// can still release the items it cleared
+        /// </summary>
+        internal List<CollectionItem> LastItems { get; set; }
+        /// <summary>
         /// Main constructor that allows the object to be defined to the collection owner
         /// </summary>
         /// <param name="owner">Owner of the collection item</param>
@@ -22,6 +28,7 @@ namespace MVVM.Behaviors.Helpers
         {
             // The owner is fixed at construction, and every item added later is bound to it.
             this.Owner = owner;
+            this.LastItems = new List<CollectionItem>();
         }
 
     }
