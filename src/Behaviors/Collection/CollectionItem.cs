@@ -218,11 +218,11 @@ namespace MVVM.Behaviors.Collection
         private static void OnSendAllDataChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)
         {
             CollectionItem itemTarget = target as CollectionItem;
-            bool? newSEnd = e.NewValue as bool?;
+            bool? newSend = e.NewValue as bool?;
             // Setting the property to null leaves the previous flag as it was.
-            if (newSEnd.HasValue)
+            if (newSend.HasValue)
             {
-                itemTarget.Behavior.SendAllData = newSEnd.Value;    
+                itemTarget.Behavior.SendAllData = newSend.Value;    
             }
         }
 
